@@ -1,0 +1,51 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+public class ScPlayerSword : ScPlayerWeapon {
+	public GameObject[] colliders;
+	private List<int> ids;
+	public float triggerTime;
+	private int direction;
+	public AudioClip attackSound;
+	private bool triggered;
+	public float boxExistanceDuration;
+	private float boxSpawnTime;
+	// Use this for initialization
+	void Start () {
+		
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		if (Time.time > boxExistanceDuration + boxSpawnTime) {
+			colliders[direction].GetComponent<Collider2D>().enabled = false;
+		}
+	}
+
+
+	private void FixedUpdate() {
+		
+	}
+	public override void Trigger(int dir, float dur) {
+		if (!triggered) {
+			direction = dir;
+			colliders[direction].GetComponent<Collider2D>().enabled = true;
+			boxSpawnTime = Time.time;
+			triggered = true;
+			transform.parent.GetComponent<AudioSource>().PlayOneShot(attackSound);
+		}
+	}
+
+	public override void End() {
+		triggered = false;
+	}
+
+	private void OnTriggerEnter2D(Collider2D other) {
+		if (other.GetComponent<ScGameObject>() != null && other.tag != "Player") {
+			other.GetComponent<ScGameObject>().Hit(gameObject);
+		}
+	}
+	private void OnCollisionEnter2D(Collision2D other) {
+		
+	}
+}

@@ -26,7 +26,7 @@ public class ScLaser : MonoBehaviour {
 
     // Update is called once per frame
     void Update() {
-        end = new Vector3(Mathf.Cos(angle) * length, Mathf.Sin(angle) * length, transform.position.z + .5f);
+        end = new Vector3(transform.position.x + Mathf.Cos(angle) * length, transform.position.y + Mathf.Sin(angle) * length, transform.position.z + .5f);
         angle += angleSpeed;
         if (Mathf.Rad2Deg * angle > Mathf.Rad2Deg * startAngle + 180) {
             daddy.SetLaserDone();

@@ -15,4 +15,15 @@ public class ScPlayerManager : MonoBehaviour {
 		player = GameObject.FindGameObjectWithTag("Player");
 		playerSc = player.GetComponent<ScPlayer>();
 	} // Start
+
+	// Update is called once per frame
+	void Update () {
+		playerSc.Move(new Vector2(Input.GetAxisRaw("Horizontal"), Input.GetAxisRaw("Vertical")) * movementSpeed);
+		if (Input.GetButtonDown("Fire1")) {
+			playerSc.Attack("sword");
+		}
+		if (Input.GetButtonDown("Fire2")) {
+			playerSc.Attack("hammer");
+		}
+	} // Update
 }

@@ -242,6 +242,9 @@ public class GameTests {
 		for (int i = 0; i < 3000 && !(lasers && boss.bounceStr == 5 && player.health < 1000); i++) {
 			Program.Play("wait");
 			lasers |= Object.FindObjectsOfType<ScLaser>().Length == 4;
+			foreach (SpriteRenderer piece in Object.FindObjectsOfType<SpriteRenderer>().Where(r => r.name == "LaserPiece(Clone)")) {
+				Assert.InRange(((Vector2)(piece.transform.position - boss.transform.position)).magnitude, 0, 1.1f);
+			}
 		}
 		Assert.True(player.health < 1000);
 		Assert.True(lasers);

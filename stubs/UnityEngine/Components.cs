@@ -22,7 +22,8 @@ namespace UnityEngine {
 		public Rigidbody2D attachedRigidbody {
 			get {
 				for (Transform t = transform; t != null; t = t.parent) {
-					if (t.GetComponent<Rigidbody2D>() != null) { return t.GetComponent<Rigidbody2D>(); }
+					Rigidbody2D body = t.GetComponent<Rigidbody2D>();
+					if (body != null) { return body; }
 				}
 				return null;
 			}

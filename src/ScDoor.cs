@@ -11,12 +11,13 @@ public class ScDoor : ScGameObject {
     // Start is called before the first frame update
     void Start() {
         GameobjectStart();
+        locked = oldLocked = lockedByKey || !gameManager.IsLevelCleared();
     }
 
     // Update is called once per frame
     void Update() {
         GameobjectUpdate();
-        if (locked != oldLocked) {
+        if (locked != oldLocked && !locked) {
             GetComponent<AudioSource>().PlayOneShot(openSound);
         }
         oldLocked = locked;

@@ -23,6 +23,9 @@ public class ScFireBall : ScActor {
     void Update() {
         transform.position += direction * speed;
         Vector2 screenPosition = Camera.main.WorldToViewportPoint(transform.position);
+        if (screenPosition.x < 0 || screenPosition.x > 1 || screenPosition.y < 0 || screenPosition.y > 1) {
+            Destroy(gameObject);
+        }
 
 
     }

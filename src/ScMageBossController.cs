@@ -68,7 +68,7 @@ public class ScMageBossController : ScEnemyController {
 					myFireball.transform.position = transform.position;
 					GetComponent<SpriteRenderer>().color = originalColor;
 					stateTime = Time.time;
-					if (currentFireballs < totalFireballs) {
+					if (currentFireballs + 1 < totalFireballs) {
 						currentFireballs += 1;
 						state = STATE_FIREPROJECTILE;
 					} else {
@@ -83,9 +83,9 @@ public class ScMageBossController : ScEnemyController {
 					flickerTime = Time.time;
 					flickerColor = (flickerColor + 1) % flickerColors.Length;
 					GetComponent<SpriteRenderer>().color = flickerColors[flickerColor];
-					GetComponent<SpriteRenderer>().color = originalColor;
 				}
 				if (Time.time > preLaserDuration + stateTime) {
+					GetComponent<SpriteRenderer>().color = originalColor;
 					stateTime = Time.time;
 					state = STATE_POSTLASER;
 

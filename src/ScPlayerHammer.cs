@@ -37,6 +37,7 @@ public class ScPlayerHammer : ScPlayerWeapon {
 
 	public override void Trigger(int dir, float dur) {
 		if (!triggered) {
+			colliders[direction].GetComponent<Collider2D>().enabled = false;
 			direction = dir;
 			triggerTime = Time.time;
 			triggered = true;

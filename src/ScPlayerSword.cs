@@ -28,6 +28,7 @@ public class ScPlayerSword : ScPlayerWeapon {
 	}
 	public override void Trigger(int dir, float dur) {
 		if (!triggered) {
+			colliders[direction].GetComponent<Collider2D>().enabled = false;
 			direction = dir;
 			colliders[direction].GetComponent<Collider2D>().enabled = true;
 			boxSpawnTime = Time.time;

@@ -114,6 +114,7 @@ public class GameTests {
 	[Fact]
 	public void DoorOpensWithItsSoundWhenTheLevelIsCleared() {
 		ScGameManager gameManager = Start("Level1");
+		Program.Play("wait");
 		gameManager.SetLevelCleared();
 		string heard = Heard("wait 3");
 		ScDoor door = Find<ScDoor>("Door");
@@ -202,6 +203,9 @@ public class GameTests {
 		gameManager.SetWeapon("hammer", true);
 		Assert.DoesNotContain("hammer", Heard("fire2 5"));
 		Assert.Contains("sound: hammer_smash", Heard("wait 10"));
+		Program.Play("left");
+		Program.Play("fire2 20");
+		Assert.False(Find<ScPlayerHammer>("hammer").colliders[3].GetComponent<Collider2D>().enabled);
 	}
 
 	[Fact]

@@ -120,7 +120,7 @@ public class ScGameManager : MonoBehaviour {
     public void SetLevelCleared(bool val = true) {
         if (clearedLevels == null) { clearedLevels = new List<string>(); }
         if (val) {
-            if (!clearedLevels.Contains(SceneManager.GetActiveScene().name)) { clearedLevels.Add(SceneManager.GetActiveScene().name); }
+            if (!IsLevelCleared()) { clearedLevels.Add(SceneManager.GetActiveScene().name); }
         } else {
             if (clearedLevels.Contains(SceneManager.GetActiveScene().name)) {
                 print("Unclearing Level");

@@ -26,7 +26,7 @@ public static class Program {
 		int command = words.Length == 0 ? -1 : System.Array.IndexOf(commands, words[0]);
 		if (command < 0 || words.Length > 2 || (words.Length == 2 && !int.TryParse(words[1], out frames))) { return false; }
 		for (int i = 0; i < frames; i++) {
-			Input.axes = command < 4 ? directions[command] : Vector2.zero;
+			Input.axes = command < directions.Length ? directions[command] : Vector2.zero;
 			Input.buttonDown = i == 0 && command is 4 or 5 ? "Fire" + (command - 3) : null;
 			Engine.Frame();
 		}
